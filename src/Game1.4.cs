@@ -658,6 +658,7 @@ namespace PrilaVio
 						// Leaving the credits clears storyf, score and frame and returns to the
 						// title.
 						player.alpha = 0;
+						player.alpha1 = 0;
 						player.startf = 0;
 						player.storyf = 0;
 						frame = 0;
@@ -695,7 +696,7 @@ namespace PrilaVio
 				// waits 50. clearf 2 waits 10 frames when obj[1].state is 1, and otherwise 220.
 				if ((player.clearf == 1 && frame - player.clearframe > 10) || (player.clearf == 2 && frame - player.clearframe > 10 && obj[1].state == 1) || (player.clearf == 3 && frame - player.clearframe > 50) || (player.clearf == 2 && frame - player.clearframe > 220 && obj[1].state == 0))
 				{
-					if (player.alpha <= 0)
+					if (player.alpha <= 10)
 					{
 						player.alpha = 0;
 					}
@@ -704,10 +705,9 @@ namespace PrilaVio
 						// This fade runs at 10 per frame, so 255 reaches 0 in 26 frames.
 						player.alpha -= 10;
 					}
-					// The reset waits for alpha2 to reach 0, not alpha.
-					if (player.alpha2 <= 0)
+					// The reset waits for the fade to reach 0.
+					if (player.alpha <= 0)
 					{
-						player.alpha2 = 0;
 						if (player.clearf == 1)
 						{
 							player.x = 64;
@@ -1078,7 +1078,7 @@ namespace PrilaVio
 							cue.Play();
 							player.mode = 2;
 						}
-						// MapInit runs on every branch once alpha2 has faded out.
+						// MapInit runs on every branch once the fade is out.
 						MapInit();
 					}
 				}
