@@ -1524,13 +1524,20 @@ namespace PrilaVio
 											player.messageno = 10;
 											player.messageframe = player.messageframe0;
 										}
+										// The trial ends here: the trial-end page, then the title.
+										player.storyf = 11;
+										player.startf = 0;
 									}
 								}
 
-								// Clearing stage 20 with its boss in slot 0 gone starts the story
-								// sequence.
+								// Clearing stage 20 or 28 with its boss in slot 0 gone starts the
+								// story sequence (28 leads to the last ending).
 								if (player.stage == 20 && enemy[0].state == 0) {
 									player.storyf = 2;
+									player.startf = 0;
+								}
+								else if (player.stage == 28 && enemy[0].state == 0) {
+									player.storyf = 8;
 									player.startf = 0;
 								}
 
