@@ -45,23 +45,10 @@ namespace PrilaVio.Tests
 		static bool Drawn(GameDriver d, string tex, Character c, int size) =>
 			At(d, tex, (int)c.x + d.Player.cx + size / 2, (int)c.y + d.Player.cy + size / 2);
 
-		/// <summary>Title, load, start: the first story page at full alpha.</summary>
-		static void ToStory(GameDriver d)
-		{
-			d.Until(() => d.Player.alpha == 255);
-			d.Press(Keys.Z);
-			d.Until(() => d.Player.loadf == 1);
-			d.Press(Keys.Z);
-			d.Until(() => d.Player.mode == 2 && d.Player.alpha == 255);
-		}
-
 		static void ToHub(GameDriver d)
 		{
-			ToStory(d);
-			d.Press(Keys.Z);
-			d.Until(() => d.Player.storyf == 10 && d.Player.alpha == 255);
-			d.Press(Keys.Z);
-			d.Until(() => d.Player.mode == 1 && d.Player.alpha == 255);
+			d.ToHub();
+			d.Until(() => d.Player.alpha == 255);
 		}
 
 		/// <summary>Hub until door 1 opens, walk to it and go in.</summary>
@@ -102,7 +89,7 @@ namespace PrilaVio.Tests
 		public void StoryShowsBothPagesInTheChosenLanguage()
 		{
 			using GameDriver d = new GameDriver();
-			ToStory(d);
+			d.ToStory();
 			Assert.True(Shows(d, "Tex_story1") && !Shows(d, "Tex_story1e") && !Shows(d, "Tex_Title"));
 			d.Player.lang = 1;
 			d.Frames(1);
@@ -151,7 +138,7 @@ namespace PrilaVio.Tests
 		public void CreditsWalkTheActorThenFadeInPictures()
 		{
 			using GameDriver d = new GameDriver();
-			ToStory(d);
+			d.ToStory();
 			// The state the stage 20 exit leaves: the ending page fading in.
 			d.Player.storyf = 2;
 			d.Player.alpha = 0;

@@ -59,6 +59,26 @@ namespace PrilaVio.Tests
 			}
 		}
 
+		/// <summary>Title, load, start: the first story page at full alpha.</summary>
+		public void ToStory()
+		{
+			Until(() => Player.alpha == 255);
+			Press(Keys.Z);
+			Until(() => Player.loadf == 1);
+			Press(Keys.Z);
+			Until(() => Player.mode == 2 && Player.alpha == 255);
+		}
+
+		/// <summary>Both story pages: on the hub.</summary>
+		public void ToHub()
+		{
+			ToStory();
+			Press(Keys.Z);
+			Until(() => Player.storyf == 10 && Player.alpha == 255);
+			Press(Keys.Z);
+			Until(() => Player.mode == 1);
+		}
+
 		public void Hold(Keys key) => keys.Add(key);
 
 		public void Release(Keys key) => keys.Remove(key);

@@ -18,20 +18,6 @@ namespace PrilaVio.Tests
 		static void MapInit(GameDriver d) =>
 			typeof(Game1).GetMethod("MapInit", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(d.Game, null);
 
-		/// <summary>Title, storage, start, both story pages: on the hub.</summary>
-		internal static void ToHub(GameDriver d)
-		{
-			var p = d.Player;
-			d.Until(() => p.alpha >= 255);
-			d.Press(Keys.Z);
-			d.Press(Keys.Z);
-			d.Until(() => p.mode == 2 && p.alpha >= 255);
-			d.Press(Keys.Z);
-			d.Until(() => p.storyf == 10 && p.alpha >= 255);
-			d.Press(Keys.Z);
-			d.Until(() => p.mode == 1);
-		}
-
 		/// <summary>Walks to the door of stage n and holds Up through the change.</summary>
 		internal static void EnterDoor(GameDriver d, int n)
 		{
@@ -82,7 +68,7 @@ namespace PrilaVio.Tests
 			using (var d = new GameDriver()) {
 				var p = d.Player;
 				var obj = d.Get<Character[]>("obj");
-				ToHub(d);
+				d.ToHub();
 				d.Until(() => p.stage1f == 1, 1500);
 				Assert.Equal((2, 1, 128f, 356f), (obj[0].kind, obj[0].job, obj[0].x, obj[0].y));
 
@@ -99,7 +85,7 @@ namespace PrilaVio.Tests
 			using (var d = new GameDriver()) {
 				var p = d.Player;
 				var obj = d.Get<Character[]>("obj");
-				ToHub(d);
+				d.ToHub();
 				EnterDoor(d, 1);
 
 				Play(d, () => p.stagegold >= 50);
@@ -129,7 +115,7 @@ namespace PrilaVio.Tests
 				var p = d.Player;
 				var obj = d.Get<Character[]>("obj");
 				var block = d.Get<Character[]>("block");
-				ToHub(d);
+				d.ToHub();
 				EnterDoor(d, 1);
 				Func<int> coins = () => obj.Count(o => o.state == 1 && o.kind == 1);
 				int all = coins();
@@ -161,7 +147,7 @@ namespace PrilaVio.Tests
 				var p = d.Player;
 				var obj = d.Get<Character[]>("obj");
 				var boss = d.Get<Character[]>("enemy")[0];
-				ToHub(d);
+				d.ToHub();
 				p.stage1f = p.stage2f = p.stage3f = 2;
 				p.star = 3;
 				EnterDoor(d, 4);
@@ -200,7 +186,7 @@ namespace PrilaVio.Tests
 				var p = d.Player;
 				var obj = d.Get<Character[]>("obj");
 				var block = d.Get<Character[]>("block");
-				ToHub(d);
+				d.ToHub();
 				Guide.IsTrialMode = false;
 				try {
 					// Let the unlock rules open all 29 doors, clearing each stage as it opens.
@@ -284,7 +270,7 @@ namespace PrilaVio.Tests
 		{
 			using (var d = new GameDriver()) {
 				var p = d.Player;
-				ToHub(d);
+				d.ToHub();
 				var pools = new[] { "block", "enemy", "obj", "effect1", "effect2", "effect3" }.Select(n => d.Get<Character[]>(n)).ToArray();
 				foreach (var pool in pools) {
 					pool[pool.Length - 1].state = 1;
@@ -309,7 +295,7 @@ namespace PrilaVio.Tests
 		{
 			using (var d = new GameDriver()) {
 				var p = d.Player;
-				ToHub(d);
+				d.ToHub();
 				(p.storyf, p.mode, p.startf, p.x, p.alpha) = (2, 3, 0, -100, 0);
 				d.Set("frame", 0);
 				d.Until(() => p.alpha1 > 0 && p.alpha2 > 0, 800);

@@ -54,7 +54,7 @@ namespace PrilaVio.Tests
 		{
 			using (var d = new GameDriver()) {
 				var p = d.Player;
-				MapInitTests.ToHub(d);
+				d.ToHub();
 				ClearUpTo(d, 6);
 				MapInitTests.EnterDoor(d, 6);
 				TakeStar(d);
@@ -75,7 +75,7 @@ namespace PrilaVio.Tests
 		{
 			using (var d = new GameDriver()) {
 				var p = d.Player;
-				MapInitTests.ToHub(d);
+				d.ToHub();
 				Guide.IsTrialMode = false;
 				try {
 					EnterStage(d, stage);
