@@ -338,12 +338,12 @@ namespace PrilaVio
 				}
 			}
 			else {
-				// The vertical stages are 3840 high and start at the bottom: the callers' y of 352
-				// (288 on a retry) is moved down by seven screens.
+				// The vertical stages are 3840 high and start at the bottom: the player stands on
+				// the floor seven screens down, on a retry too, so the scroll waits for the climb.
 				int dy = 0;
 				if (player.stage == 17 || player.stage == 19 || player.stage == 26) {
 					dy = 3360;
-					player.y += dy;
+					player.y = 352 + dy;
 					player.cy = -dy;
 				}
 

@@ -141,6 +141,27 @@ namespace PrilaVio.Tests
 		}
 
 		[Fact]
+		public void ARetryOfStage19StartsOnTheFloorAndTheScreenWaitsForTheClimb()
+		{
+			using (var d = new GameDriver()) {
+				var p = d.Player;
+				d.ToHub();
+				p.stage = 19;
+				MapInit(d);
+				d.Until(() => d.Get<int>("frame") > 60);
+				// The rising screen catches the player.
+				(p.cameraf, p.cy) = (10, -3000);
+				d.Until(() => p.clearf == 3, 300);
+				d.Until(() => p.clearf == 0, 200);
+				Assert.Equal((19, 1), (p.stage, p.state));
+				while (d.Get<int>("frame") <= 50) {
+					Assert.Equal(0, p.cameraf);
+					d.Frames(1);
+				}
+			}
+		}
+
+		[Fact]
 		public void BeatingTheStage4BossBringsTheStarIntoReachAndGivesAward6()
 		{
 			using (var d = new GameDriver()) {
@@ -283,7 +304,7 @@ namespace PrilaVio.Tests
 				MapInit(d);
 				Assert.All(pools, pool => Assert.Equal(0, pool[pool.Length - 1].state));
 				Assert.Equal(0, d.Get<int>("frame"));
-				Assert.Equal((3648f, -3360, 1, 0, 0, 0, 0, 0), (p.y, p.cy, p.state, p.clearf, p.cameraf, p.cx, p.damagef, p.jumpframe2));
+				Assert.Equal((3712f, -3360, 1, 0, 0, 0, 0, 0), (p.y, p.cy, p.state, p.clearf, p.cameraf, p.cx, p.damagef, p.jumpframe2));
 				Assert.Equal((0, 0, 0, 0, 0, 1), (p.stagegold, p.birdf, p.tukamif, p.slopef, p.UPkey, p.floorf));
 				Assert.Equal((5, 2, 1, 1, 21, 1), (p.star, p.stage1f, p.helpf, p.messagef, p.messageno, p.mode));
 				Assert.Contains(d.Get<Character[]>("obj"), o => o.state == 1 && o.kind == 4);
