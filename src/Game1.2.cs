@@ -51,12 +51,12 @@ namespace PrilaVio
             string filename = "PrilaVioSavedata.xml";
             Stream stream;
 
-            // nosavef is set to 1 only by LoadGameData when no save file existed. In that case the
-            // file may still be absent, and FileMode.Truncate throws on a missing file, so
-            // OpenOrCreate is used to create it.
+            // nosavef is 1 when no save file was found or no device had been picked. The file may
+            // then be absent, and FileMode.Truncate throws on a missing file, so Create is used: it
+            // makes the file, or empties an older one that is there.
             if (player.nosavef == 1)
             {
-                stream = container.OpenFile(filename, FileMode.OpenOrCreate);
+                stream = container.OpenFile(filename, FileMode.Create);
             }
             else
             {

@@ -58,16 +58,36 @@ namespace PrilaVio.Tests
 		}
 
 		[Fact]
-		public void ASelectorWithNoDeviceLeavesTheGameUnsaved()
+		public void ASelectorWithNoDeviceLeavesTheGameUnsavedTillAPauseSaveWritesOverAnOlderSave()
 		{
-			string blocked = Path.GetTempFileName();
-			using (var d = new GameDriver(blocked))
+			string home;
+			using (var d = new GameDriver())
+			{
+				home = d.DataHome;
+				d.Until(() => d.Player.alpha >= 255, 60);
+				d.Press(Keys.Z);
+				File.WriteAllText(SaveFile(home), File.ReadAllText(SaveFile(home)).Replace("<coin>0</coin>", "<coin>4321</coin>"));
+			}
+			using (var d = new GameDriver(Path.GetTempFileName()))
+			{
+				d.ToHub();
+				d.Until(() => d.Player.alpha == 255);
+				Assert.Equal(1, d.Player.nosavef);
+				Assert.Null(d.Get<object>("storageDevice"));
+
+				// The device comes back holding the older, longer save; the pause menu's save picks it.
+				System.Environment.SetEnvironmentVariable("XDG_DATA_HOME", home);
+				d.Press(Keys.Enter);
+				d.Frames(20);
+				d.Press(Keys.Down);
+				d.Press(Keys.Z, 1);
+				Assert.Equal(1, d.Player.savedf);
+			}
+			using (var d = new GameDriver(home))
 			{
 				d.Until(() => d.Player.alpha >= 255, 60);
 				d.Press(Keys.Z);
-				Assert.Equal(1, d.Player.loadf);
-				Assert.Equal(1, d.Player.nosavef);
-				Assert.Null(d.Get<object>("storageDevice"));
+				Assert.Equal(0, d.Player.coin);
 			}
 		}
 	}
