@@ -31,11 +31,10 @@ namespace PrilaVio
                     storageDevice = null;
                 }
                 player.index = 1;
-                if (Gamer.SignedInGamers[PlayerIndex.One] == null)
+                if (Gamer.SignedInGamers[PlayerIndex.One] == null && !Guide.IsVisible)
                 {
-                    // This requests one sign-in pane and allows offline profiles. It repeats on
-                    // every frame that the pad gives input while no gamer is signed in on that
-                    // index.
+                    // This requests one sign-in pane and allows offline profiles. It is not asked
+                    // again while the guide is already showing.
                     Guide.ShowSignIn(1, false);
                 }
             }
@@ -48,7 +47,7 @@ namespace PrilaVio
                     storageDevice = null;
                 }
                 player.index = 2;
-                if (Gamer.SignedInGamers[PlayerIndex.Two] == null)
+                if (Gamer.SignedInGamers[PlayerIndex.Two] == null && !Guide.IsVisible)
                 {
                     Guide.ShowSignIn(1, false);
                 }
@@ -62,7 +61,7 @@ namespace PrilaVio
                     storageDevice = null;
                 }
                 player.index = 3;
-                if (Gamer.SignedInGamers[PlayerIndex.Three] == null)
+                if (Gamer.SignedInGamers[PlayerIndex.Three] == null && !Guide.IsVisible)
                 {
                     Guide.ShowSignIn(1, false);
                 }
@@ -78,7 +77,7 @@ namespace PrilaVio
                     storageDevice = null;
                 }
                 player.index = 4;
-                if (Gamer.SignedInGamers[PlayerIndex.Four] == null)
+                if (Gamer.SignedInGamers[PlayerIndex.Four] == null && !Guide.IsVisible)
                 {
                     Guide.ShowSignIn(1, false);
                 }
