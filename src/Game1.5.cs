@@ -161,6 +161,7 @@ namespace PrilaVio
 						if (storageDevice.IsConnected) {
 							SaveGameData(storageDevice);
 							dataStatus = "saved";
+							player.nosavef = 0;
 
 							player.savedf = 1;
 							// savedframe is reset to its start value so the "saved" notice runs
@@ -3590,7 +3591,7 @@ namespace PrilaVio
 											enemy[aa].fl = 4;
 										}
 										else {
-											enemy[aa].fl = 5;
+											enemy[aa].fl = 6;
 										}
 									}
 
