@@ -46,7 +46,7 @@ namespace PrilaVio
         {
             // The container name and the file name must match those in LoadGameData exactly, or a
             // save written here will not be found at the next load.
-            StorageContainer container = OpenContainer(storageDevice, "マイケルの不思議な冒険Savedata");
+            StorageContainer container = OpenContainer(device, "マイケルの不思議な冒険Savedata");
 
             string filename = "PrilaVioSavedata.xml";
             Stream stream;
@@ -84,7 +84,7 @@ namespace PrilaVio
         /// </summary>
         private void LoadGameData(StorageDevice device)
         {
-            StorageContainer container = OpenContainer(storageDevice, "マイケルの不思議な冒険Savedata");
+            StorageContainer container = OpenContainer(device, "マイケルの不思議な冒険Savedata");
 
             string filename = "PrilaVioSavedata.xml";
 

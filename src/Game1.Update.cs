@@ -12,7 +12,6 @@ namespace PrilaVio
     {
         protected override void Update(GameTime gameTime)
         {
-            float elapsed = (float)gameTime.ElapsedGameTime.TotalSeconds;
             gamePadStates[1] = GamePad.GetState(PlayerIndex.One);
             gamePadStates[2] = GamePad.GetState(PlayerIndex.Two);
             gamePadStates[3] = GamePad.GetState(PlayerIndex.Three);

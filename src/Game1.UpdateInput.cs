@@ -1182,11 +1182,11 @@ namespace PrilaVio
 						{
 							if (player.fr >= 1.8f || player.fl >= 1.8f)
 							{
-								player.g += 0.88f - (float)(frame - player.jumpframe) * 0.05f;
+								player.g += 0.88f - (frame - player.jumpframe) * 0.05f;
 							}
 							else
 							{
-								player.g += 0.8f - (float)(frame - player.jumpframe) * 0.05f;
+								player.g += 0.8f - (frame - player.jumpframe) * 0.05f;
 							}
 						}
 					}
