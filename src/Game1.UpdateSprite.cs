@@ -2508,9 +2508,9 @@ namespace PrilaVio
 
 							if (rect40.Intersects(rect27) && player.shagamif == 0 || rect42.Intersects(rect27) && player.shagamif == 1) {
 								// During auto-scroll, a player pushed into a wall by the screen's
-								// left edge (cx + 13) is taken down at once.
-								if (player.x < -player.cx + 13 && player.cameraf == 1 && player.state == 1 && rect41.Intersects(rect27)) {
-									player.x = -player.cx + 13;
+								// left edge (cx + MinX) is taken down at once.
+								if (player.x < -player.cx + MinX && player.cameraf == 1 && player.state == 1 && rect41.Intersects(rect27)) {
+									player.x = -player.cx + MinX;
 									player.fl = 0;
 
 									player.hp = 0;
@@ -2605,14 +2605,14 @@ namespace PrilaVio
 				else if (player.cameraf == 1 && player.state == 1 || 
 					player.cameraf == 4 && player.state == 1) {
 
-					// While the screen scrolls on its own, the player is kept between 13 and 563
-					// (640 - 77) px on screen.
-					if (player.x > -player.cx + 640 - 77) {
+					// While the screen scrolls on its own, the player is kept between MinX and MaxX
+					// px on screen.
+					if (player.x > -player.cx + MaxX) {
 						player.fr = 0;
-						player.x = -player.cx + 640 - 77;
+						player.x = -player.cx + MaxX;
 					}
-					if (player.x < -player.cx + 13) {
-						player.x = -player.cx + 13;
+					if (player.x < -player.cx + MinX) {
+						player.x = -player.cx + MinX;
 						player.fl = 0;
 					}
 				}
