@@ -181,10 +181,8 @@ namespace PrilaVio
             // file, so this opens the existing save.
             Stream stream = container.OpenFile(filename, FileMode.OpenOrCreate, FileAccess.Read);
             XmlSerializer serializer = new XmlSerializer(typeof(GameData));
-            // Deserialize builds a new GameData instance and replaces the old reference. Any other
-            // code holding the previous gameData object keeps the stale values. Members missing
-            // from an older XML file keep the values set by the GameData constructor or field
-            // initializers.
+            // Deserialize builds a new GameData value that replaces the whole of gameData. Members
+            // missing from an older XML file are left at zero.
             gameData = (GameData)serializer.Deserialize(stream);
             // The stream is closed before the container is disposed, in the same order as in
             // SaveGameData.
@@ -377,8 +375,8 @@ namespace PrilaVio
             Tex_field2602 = Content.Load<Texture2D>("field2602");              //デカオの幽閉城の攻略４０％
             Tex_field28 = Content.Load<Texture2D>("field28");                  //歴史博物館
             Tex_field29 = Content.Load<Texture2D>("field29");                  //悪さ度３００％
-            // Every shop screen has a base image, an English variant with an e suffix, and one or
-            // more overlays for the case where there are not enough stars.
+            // Every shop screen has a base image, an English variant with an e suffix, and an xx01
+            // overlay for too few stars; shops 2 and 3 also have an xx02 overlay for an ended period.
             Tex_shop01 = Content.Load<Texture2D>("shop01");                    //ボーナスショップ日本語
             Tex_shop01e = Content.Load<Texture2D>("shop01e");                  //ボーナスショップ英語
             Tex_shop0101 = Content.Load<Texture2D>("shop0101");                //星が足りないとき

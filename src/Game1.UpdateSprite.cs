@@ -1129,7 +1129,7 @@ namespace PrilaVio
 					player.cameraf = 0;
 				}
 
-				// Stages 17, 19 and 26 are vertical and never scroll sideways.
+				// Stages 17 and 19 are vertical and never scroll sideways; 26 is held at cx 0 below.
 				if (player.cameraf == 0 && player.stage != 0 && player.stage != 17 && player.stage != 19) {
 					if (player.x >= 224 && player.x <= 4704) {
 						// The follow camera keeps the player at screen x 224. Player x 1000 gives
@@ -2158,7 +2158,7 @@ namespace PrilaVio
 										}
 									}
 
-									// The first block that holds the player ends the loop.
+									// The first block landed on ends the loop.
 									break;
 								}
 							}
@@ -2412,7 +2412,7 @@ namespace PrilaVio
 								}
 								else {
 									// A block at head height while walking on the ground nudges
-									// the player right by up to 2 px per frame.
+									// the player right, raising fr by 0.5 a frame up to 2.
 									if (player.jumpf == 0 && player.g == 0 && player.shagamif == 0) {
 										player.fr += 0.5f;
 										if (player.fr >= 2) {
@@ -2733,9 +2733,9 @@ namespace PrilaVio
 				for (int aa = 0; aa < player.stageenemy; aa++) {
 					if (enemy[aa].state == 1 && !(player.clearf == 2)) {
 						if (enemy[aa].paturnf == 0) {
-							// Enemies idle (paturnf 0) until the player is close. The expression
-							// is the distance plus 96, so bosses wake within about 504 px (474 for
-							// kind 112) and others within 418 (468 for kind 8).
+							// Enemies idle (paturnf 0) until the player is close. Bosses wake
+							// within about 504 px (474 for kind 112) and others within 386 (436
+							// for kind 8).
 							if (enemy[aa].x + 64 - player.x + 32 <= 600 && enemy[aa].kind == 102 ||
 								enemy[aa].x + 64 - player.x + 32 <= 600 && enemy[aa].kind == 104 ||
 								enemy[aa].x + 64 - player.x + 32 <= 600 && enemy[aa].kind == 107 ||
@@ -5379,7 +5379,8 @@ namespace PrilaVio
 												}
 
 												// A sliding shell breaks blocks and pays coins like
-												// a head bump. Its sounds only play near the player.
+												// a head bump. Only its bump and break sounds are
+												// kept to near the player.
 												if (enemy[aa].job == 2) {
 													if (block[ddd].kind == 4 && enemy[aa].x >= player.x - 300 && enemy[aa].x <= player.x + 400 && player.cy + enemy[aa].y < 480 ||
 														block[ddd].kind == 5 && enemy[aa].x >= player.x - 300 && enemy[aa].x <= player.x + 400 && player.cy + enemy[aa].y < 480) {

@@ -13,8 +13,8 @@ namespace PrilaVio
         /// </summary>
         static void Main(string[] args)
         {
-			// The using block disposes the game after Run returns, and also when Run throws.
-			// Disposing the game when Run returns releases its graphics and audio resources.
+			// The using block disposes the game, releasing its graphics and audio, after Run
+			// returns or throws.
 			using (Game1 g = new Game1())
 			{
 				g.Run();
